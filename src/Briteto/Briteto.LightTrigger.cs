@@ -25,7 +25,7 @@ namespace Briteto
                     }
                     else
                     {
-                        Debug.LogWarning("Please place a light trigger in the scene for the light manager to work.");
+                        Debug.LogWarning("Please place a light manager in the scene for the light trigger to work.");
                     }
                 }
             }
