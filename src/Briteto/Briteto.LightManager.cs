@@ -21,11 +21,11 @@ namespace Briteto
         [SerializeField]
         private float fadeTime = 3.0F;
         [SerializeField]
-        private Color ambientColorA = new Color(0.5F, 0.5F, 0.5F, 1F);
+        private Color ambientColorA = Color.gray;
         [SerializeField]
         private GameObject lightSetupB;
         [SerializeField]
-        private Color ambientColorB = new Color(0.0F, 0.0F, 0.0F, 1F);
+        private Color ambientColorB = Color.black;
 
         /// <summary>
         /// Parallel lists: lightColorsA[i] is the original colour of lightsA[i], and the same holds
@@ -111,12 +111,12 @@ namespace Briteto
                 {
                     for (int i = 0; i < lightsA.Count; i++)
                     {
-                        lightsA[i].color = Color.Lerp(lightColorsA[i], new Color(0.0F, 0.0F, 0.0F, 1F), LerpPercent);
+                        lightsA[i].color = Color.Lerp(lightColorsA[i], Color.black, LerpPercent);
                     }
 
                     for (int i = 0; i < lightsB.Count; i++)
                     {
-                        lightsB[i].color = Color.Lerp(new Color(0.0F, 0.0F, 0.0F, 1F), lightColorsB[i], LerpPercent);
+                        lightsB[i].color = Color.Lerp(Color.black, lightColorsB[i], LerpPercent);
                     }
 
                 }
@@ -125,12 +125,12 @@ namespace Briteto
 
                     for (int i = 0; i < lightsA.Count; i++)
                     {
-                        lightsA[i].color = Color.Lerp(new Color(0.0F, 0.0F, 0.0F, 1F), lightColorsA[i], LerpPercent);
+                        lightsA[i].color = Color.Lerp(Color.black, lightColorsA[i], LerpPercent);
                     }
 
                     for (int i = 0; i < lightsB.Count; i++)
                     {
-                        lightsB[i].color = Color.Lerp(lightColorsB[i], new Color(0.0F, 0.0F, 0.0F, 1F), LerpPercent);
+                        lightsB[i].color = Color.Lerp(lightColorsB[i], Color.black, LerpPercent);
                     }
                 }
 

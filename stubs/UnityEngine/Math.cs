@@ -24,6 +24,10 @@ namespace UnityEngine
 
     public record struct Color(float r, float g, float b, float a)
     {
+        public static Color black => new Color(0f, 0f, 0f, 1f);
+
+        public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
+
         /// <summary>
         /// t is clamped to 0..1.
         /// </summary>
