@@ -12,7 +12,7 @@ namespace Briteto
         public delegate void ParticleCollidedDelegate(GameObject other);
 
         // public events
-        public PPActorCharacterPuppyAttachmentParticles.ParticleCollidedDelegate OnParticleCollided;
+        public ParticleCollidedDelegate OnParticleCollided;
 
         // unity data
         private BritetoParticleSystem britetoParticleSystem;
